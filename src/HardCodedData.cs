@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+/// <summary>
+/// One action's cost: resources, units and time.
+/// </summary>
+public class ODActionResources
+{
+    public string name { get; set; }
+    public int type { get; set; }
+    public int food { get; set; }
+    public int wood { get; set; }
+    public int stone { get; set; }
+    public int gem { get; set; }
+    public int worker { get; set; }
+    public int fireman { get; set; }
+    public int wizard { get; set; }
+    public int humorist { get; set; }
+    public int time { get; set; }
+}
+
+/// <summary>
+/// Wrapper holding the list of all action cost records.
+/// </summary>
+public class ODActionResourcesData
+{
+    public System.Collections.Generic.List<ODActionResources> actions_resources { get; set; }
+}
+}
