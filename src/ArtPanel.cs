@@ -96,15 +96,13 @@ namespace TimeManagerEngine
         }
 
         /// <summary>
-        /// Example: name "art1" gives "&lt;Documents&gt;\art1_2024-01-31_14-05-09.png". The
-        /// backslash separator assumes a Windows path.
+        /// Example: name "art1" gives "&lt;Documents&gt;/art1_2024-01-31_14-05-09.png".
         /// </summary>
         public static string ScreenShotName(string name)
         {
-            return string.Format("{0}\\{1}_{2}.png",
-                Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments),
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), string.Format("{0}_{1}.png",
                 name,
-                System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss"));
+                System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss")));
         }
     }
 }

@@ -74,7 +74,7 @@ namespace TimeManagerEngine
             AudioClip a = AudioManager.Instance.GetMusicClip(id);
             // The timestamp follows the clip name with no separator; the file extension is left to
             // SavWav.
-            SavWav.Save(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "\\" + a.name + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss"), a);
+            SavWav.Save(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), a.name + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss")), a);
         }
     }
 }

@@ -117,6 +117,61 @@ namespace TimeManagerEngine
         }
     }
 
+    [System.Serializable]
+    public class LDBackground
+    {
+        public string backgroundName;
+
+        public void Clear()
+        {
+            backgroundName = null;
+        }
+    }
+
+    /// <summary>
+    /// What the level starts with: snow, resources, the level of each building and the boosts
+    /// on offer.
+    /// </summary>
+    [System.Serializable]
+    public class LDStartCondition
+    {
+        public int snow;
+        public int food;
+        public int wood;
+        public int stone;
+        public int gem;
+        public int house01;
+        public int mill01;
+        public int sawmill01;
+        public int quarry01;
+        public int mine01;
+        public int barracks01;
+        public int magichouse01;
+        public int humoristhouse01;
+        public List<int> availableBoosts = new List<int>();
+
+        public void Clear()
+        {
+            snow = food = wood = stone = gem = 0;
+            house01 = mill01 = sawmill01 = quarry01 = mine01 = 0;
+            barracks01 = magichouse01 = humoristhouse01 = 0;
+            availableBoosts.Clear();
+        }
+    }
+
+    [System.Serializable]
+    public class LDEndCondition
+    {
+        public void Clear()
+        {
+        }
+    }
+
+    [System.Serializable]
+    public class LDTask
+    {
+    }
+
     /// <summary>
     /// Root of one level file. JsonUtility maps each JSON key to the field with the same name, so
     /// renaming a field stops that key from loading.

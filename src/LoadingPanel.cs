@@ -5,9 +5,9 @@ namespace TimeManagerEngine
     public class LoadingPanel : wqWindowCustomClip
     {
         /// <summary>
-        /// Never assigned here, so it must be set before these overrides run.
+        /// Set by the scene.
         /// </summary>
-        Animation m_Animation;
+        [SerializeField] Animation m_Animation;
 
         bool m_Show;
         bool m_Hide;

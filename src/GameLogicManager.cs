@@ -1,0 +1,13 @@
+namespace TimeManagerEngine
+{
+    public class GameLogicManager : wqLocalSingletonBehaviour<GameLogicManager>
+    {
+        /// <summary>
+        /// Resumes game time, which the level's loading stopped.
+        /// </summary>
+        public void OnLevelStart()
+        {
+            wqGlobalSingletonBehaviour<AppTimer>.I.gameTimeScale = 1;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TimeManagerEngine
+{
+    public class ProjectSettings : wqGlobalSingletonBehaviour<ProjectSettings>
+    {
+        public bool isTrophiesEnabled = true;
+        public bool showLocalizedGameName = true;
+    }
+}
