@@ -20,7 +20,7 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         /// <summary>
-        /// Every animation played, in order; "" for the default one.
+        /// Every animation played, in order.
         /// </summary>
         public readonly List<string> played = new List<string>();
 
@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public void Play()
         {
-            Play("");
+            Play("default");
         }
 
         public void Play(string animation)
