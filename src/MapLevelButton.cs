@@ -159,9 +159,8 @@ namespace TimeManagerEngine
                 }
 
                 flag.SetActive(true);
-                // starsGroup is only hidden for a negative star count here; for other counts it
-                // keeps its state from the last update.
-                if (player.levelStars[levelNum - 1] < 0)starsGroup.SetActive(false);
+                // starsGroup is hidden only for a negative star count.
+                starsGroup.SetActive(player.levelStars[levelNum - 1] >= 0);
             }
         }
     }

@@ -30,7 +30,7 @@ namespace UnityEngine
 
         public static string persistentDataPath
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TimeManagerEngine"); }
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "TimeManagerEngine"); }
         }
 
         public static AsyncOperation LoadLevelAsync(string name)

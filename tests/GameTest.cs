@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using TimeManagerEngine.Example;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +10,8 @@ using Xunit;
 namespace TimeManagerEngine.Tests
 {
     /// <summary>
-    /// Each test starts with no objects and its own empty folder for saved profiles.
+    /// Each test starts with no objects and its own empty folder for saved profiles, and plays
+    /// the example's scenes with a user's commands.
     /// </summary>
     public abstract class GameTest : IDisposable
     {
@@ -23,7 +26,52 @@ namespace TimeManagerEngine.Tests
         public void Dispose()
         {
             FrameLoop.Reset();
+            Application.platform = RuntimePlatform.LinuxPlayer;
             if (Directory.Exists(dataHome)) Directory.Delete(dataHome, true);
+        }
+
+        /// <summary>
+        /// Starts the game and makes these profiles, the last one selected.
+        /// </summary>
+        protected static void StartWith(params string[] names)
+        {
+            Game.Start();
+            foreach (string name in names)
+            {
+                if (Player.I.Ids.Count > 0) Do("click ProfilesButton", "click NewButton");
+                Do("type " + name, "click NewPlayerPanel/OkButton");
+            }
+            if (Player.I.Ids.Count > 1) Do("click PlayersPanel/OkButton");
+        }
+
+        protected static void Do(params string[] commands)
+        {
+            foreach (string command in commands) Game.Do(command);
+        }
+
+        protected static string Windows()
+        {
+            return Game.Screen().Split(Environment.NewLine)[1].Substring("windows: ".Length);
+        }
+
+        protected static string Text(string path)
+        {
+            return GameObject.Find(path).GetComponent<tk2dTextMesh>().text;
+        }
+
+        protected static string SpriteOf(string path)
+        {
+            return GameObject.Find(path).GetComponent<tk2dBaseSprite>().spriteName;
+        }
+
+        protected static bool Shown(string path)
+        {
+            return GameObject.Find(path) != null;
+        }
+
+        protected static bool Disabled(string path)
+        {
+            return GameObject.Find(path).GetComponent<tk2dSpriteButton>().ButtonState == tk2dSpriteButton.eButtonState.kDisabled;
         }
     }
 }
