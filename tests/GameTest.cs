@@ -61,7 +61,8 @@ namespace TimeManagerEngine.Tests
 
         protected static string SpriteOf(string path)
         {
-            return GameObject.Find(path).GetComponent<tk2dBaseSprite>().spriteName;
+            GameObject go = GameObject.Find(path);
+            return go.GetComponent<tk2dBaseSprite>()?.spriteName ?? go.GetComponent<UnityEngine.UI.Image>().sprite.name;
         }
 
         protected static bool Shown(string path)
