@@ -88,6 +88,7 @@ namespace TimeManagerEngine
 
             string filename = ScreenShotName(images[_currentIndex].name);
             var bytes = texture.EncodeToPNG();
+            Destroy(texture);
             // Overwrites any existing file of the same name; name collisions are avoided only by
             // the per-second timestamp.
             File.WriteAllBytes(filename, bytes);

@@ -103,7 +103,7 @@ namespace TimeManagerEngine
     {
         public int id;
         public int objectType;
-        public int delay { get; set; }
+        public int delay;
         public LDEnemyPath path;
         public LDEnemyStartConditions conditions;
         /// <summary>
@@ -266,6 +266,7 @@ namespace TimeManagerEngine
                 yield return www;
 
                 jsonString = www.text;
+                www.Dispose();
             }
             else
             {
@@ -301,7 +302,7 @@ namespace TimeManagerEngine
             Debug.Log(ArrayToString(resultList, "Result", " "));
         }
 
-        [ContextMenu("PrintUniqPrefabInLevels")]
+        [ContextMenu("PrintUniqObstaclesInLevels")]
         void PrintUniqObstaclesInLevels()
         {
             List<string> resultList = new List<string>();
@@ -353,6 +354,7 @@ namespace TimeManagerEngine
                 WWW www = new WWW(FilePath);
 
                 jsonString = www.text;
+                www.Dispose();
             }
             else
             {

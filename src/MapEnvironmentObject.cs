@@ -25,13 +25,15 @@ namespace TimeManagerEngine
         {
             if (Player.Instance.MaxAvailableLevel >= levelNum && anim != null)
             {
+                StopAllCoroutines();
                 StartCoroutine(EI_AnimDelay());
             }
         }
 
         IEnumerator EI_AnimDelay()
         {
-            // Stopped first so repeated map updates restart the random delay rather than stack.
+            // The pending delay is stopped above and the animation here, so repeated map updates
+            // restart the random delay rather than stack.
             anim.Stop();
             yield return new WaitForSeconds(Random.Range(0.0f, 2.0f));
             anim.Play();

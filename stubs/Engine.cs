@@ -220,6 +220,11 @@ namespace UnityEngine
             FrameLoop.StartCoroutine(this, routine);
         }
 
+        public void StopAllCoroutines()
+        {
+            FrameLoop.StopCoroutines(this);
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);
@@ -341,6 +346,14 @@ namespace UnityEngine
             var routine = new Routine { owner = owner, steps = steps };
             routines.Add(routine);
             Step(routine);
+        }
+
+        /// <summary>
+        /// A stopped coroutine loses its owner, so the loop drops it.
+        /// </summary>
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            foreach (Routine r in routines.Where(r => r.owner == owner)) r.owner = null;
         }
 
         /// <summary>

@@ -1,8 +1,12 @@
 // Stand-in for the Unity engine's application, scene, time and utility types, so the game's
 // scripts run here without the engine.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
 {
@@ -94,16 +98,29 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Maps JSON keys to public fields only; properties are left out.
+    /// </summary>
     public static class JsonUtility
     {
+        class PublicFields : DefaultContractResolver
+        {
+            protected override List<MemberInfo> GetSerializableMembers(Type objectType)
+            {
+                return objectType.GetFields(BindingFlags.Instance | BindingFlags.Public).Cast<MemberInfo>().ToList();
+            }
+        }
+
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new PublicFields() };
+
         public static T FromJson<T>(string json)
         {
-            return JsonConvert.DeserializeObject<T>(json);
+            return JsonConvert.DeserializeObject<T>(json, settings);
         }
 
         public static string ToJson(object obj)
         {
-            return JsonConvert.SerializeObject(obj);
+            return JsonConvert.SerializeObject(obj, settings);
         }
     }
 
@@ -166,7 +183,7 @@ namespace UnityEngine
     /// <summary>
     /// Reads a local file:// address at once.
     /// </summary>
-    public class WWW : YieldInstruction
+    public class WWW : YieldInstruction, IDisposable
     {
         public WWW(string url)
         {
@@ -174,6 +191,10 @@ namespace UnityEngine
         }
 
         public string text { get; }
+
+        public void Dispose()
+        {
+        }
     }
 }
 

@@ -21,6 +21,7 @@ namespace TimeManagerEngine.Tests
             Assert.Equal("back_meadow", BackgroundManager.I.backgroundName);
             Assert.Equal((2, 2, 1), (HexGrid.I.cells.Count, PathGraph.I.points.Count, PathGraph.I.joints.Count));
             Assert.Equal((3, 1, 1), (ObjectsManager.I.objects.Count, EnemyManager.I.enemies.Count, EnvironmentManager.I.envObjects.Count));
+            Assert.Equal(4, EnemyManager.I.enemies[0].delay);
             Assert.Equal((2, 1), (EnvironmentManager.I.snow, TaskManager.I.tasks.Count));
             Assert.Equal(new[] { 1, 3 }, BoostsManager.I.availableBoosts);
             Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "players.json")));
