@@ -7,7 +7,7 @@ namespace TimeManagerEngine
         /// </summary>
         public void OnLevelStart()
         {
-            wqGlobalSingletonBehaviour<AppTimer>.I.gameTimeScale = 1;
+            AppTimer.I.gameTimeScale = 1;
         }
     }
 }

@@ -248,7 +248,7 @@ namespace TimeManagerEngine
         /// </summary>
         private IEnumerator Start()
         {
-            wqGlobalSingletonBehaviour<AppTimer>.I.gameTimeScale = 0;
+            AppTimer.I.gameTimeScale = 0;
 
             string FilePath = "";
             string jsonString = "";
@@ -276,9 +276,9 @@ namespace TimeManagerEngine
             ClearLevel();
             levelData.Clear();
 
-            wqGlobalSingletonBehaviour<AudioManager>.I.StopAllTasks();
+            AudioManager.I.StopAllTasks();
             // Music is picked by the level number.
-            wqGlobalSingletonBehaviour<AudioManager>.I.PlayMusic(Player.I.CurrentLevel);
+            AudioManager.I.PlayMusic(Player.I.CurrentLevel);
             LoadLevel(jsonString);
         }
 
@@ -379,7 +379,7 @@ namespace TimeManagerEngine
 
         public void RestartLevel()
         {
-            wqLocalSingletonBehaviour<ScheduleHelper>.I.ClearTaskList();
+            ScheduleHelper.I.ClearTaskList();
         }
 
         public LDLevel LevelData
@@ -397,7 +397,7 @@ namespace TimeManagerEngine
         {
             LDLevel ddLevel = JsonUtility.FromJson<LDLevel>(json);
 
-            return wqLocalSingletonBehaviour<ObjectsManager>.I.GetUniqPrefabList(ddLevel.objects);
+            return ObjectsManager.I.GetUniqPrefabList(ddLevel.objects);
         }
 
         /// <summary>
@@ -415,19 +415,19 @@ namespace TimeManagerEngine
 
             InitStartParameters();
 
-            wqLocalSingletonBehaviour<BackgroundManager>.I.LoadData(levelData.background.backgroundName);
-            wqLocalSingletonBehaviour<HexGrid>.I.LoadData(levelData.grid_cells);
-            wqLocalSingletonBehaviour<TaskManager>.I.LoadData(levelData.start_condition, levelData.end_condition, levelData.level_tasks);
-            wqLocalSingletonBehaviour<EnvironmentManager>.I.LoadData(levelData.env_objects, levelData.start_condition.snow);
+            BackgroundManager.I.LoadData(levelData.background.backgroundName);
+            HexGrid.I.LoadData(levelData.grid_cells);
+            TaskManager.I.LoadData(levelData.start_condition, levelData.end_condition, levelData.level_tasks);
+            EnvironmentManager.I.LoadData(levelData.env_objects, levelData.start_condition.snow);
             // Objects and enemies refer to path point ids, which PathGraph receives on this line,
             // before they are loaded.
-            wqLocalSingletonBehaviour<PathGraph>.I.LoadData(levelData.path_points, levelData.path_joints);
-            wqLocalSingletonBehaviour<ObjectsManager>.I.LoadData(levelData.objects);
-            wqLocalSingletonBehaviour<EnemyManager>.I.LoadData(levelData.enemies);
-            wqLocalSingletonBehaviour<BoostsManager>.I.LoadData(levelData.start_condition.availableBoosts);
+            PathGraph.I.LoadData(levelData.path_points, levelData.path_joints);
+            ObjectsManager.I.LoadData(levelData.objects);
+            EnemyManager.I.LoadData(levelData.enemies);
+            BoostsManager.I.LoadData(levelData.start_condition.availableBoosts);
 
             // Called only after every manager has its data.
-            wqLocalSingletonBehaviour<GameLogicManager>.I.OnLevelStart();
+            GameLogicManager.I.OnLevelStart();
 
             Player.I.Save();
         }
@@ -444,11 +444,11 @@ namespace TimeManagerEngine
             Player.I.OneBrainIsContain = false;
 
 
-            wqLocalSingletonBehaviour<TaskManager>.I.ClearAll();
-            wqLocalSingletonBehaviour<EnvironmentManager>.I.ClearAll();
-            wqLocalSingletonBehaviour<PathGraph>.I.ClearAll();
-            wqLocalSingletonBehaviour<ObjectsManager>.I.ClearAll();
-            wqLocalSingletonBehaviour<EnemyManager>.I.ClearAll();
+            TaskManager.I.ClearAll();
+            EnvironmentManager.I.ClearAll();
+            PathGraph.I.ClearAll();
+            ObjectsManager.I.ClearAll();
+            EnemyManager.I.ClearAll();
         }
 
         void InitStartParameters()

@@ -1,4 +1,3 @@
-using TimeManagerEngine;
 using System.Collections;
 using UnityEngine;
 
@@ -25,7 +24,7 @@ namespace TimeManagerEngine
             float multiplier = 0.1f;
             if (Player.I.NextScene.Equals("Game_temp")) 
             {
-                TimeManagerEngine.wqLocalSingletonBehaviour<BackTextureManager>.I.StartCreatingTexture();
+                BackTextureManager.I.StartCreatingTexture();
                 multiplier = 4.5f;
             }
 
