@@ -71,10 +71,10 @@ namespace TimeManagerEngine
 
         public void OnBtnSaveClick()
         {
-            AudioClip a = AudioManager.Instance.GetMusicClip(id);
+            AudioClip clip = AudioManager.Instance.GetMusicClip(id);
             // The timestamp follows the clip name with no separator; the file extension is left to
             // SavWav.
-            SavWav.Save(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), a.name + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss")), a);
+            SavWav.Save(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), clip.name + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss")), clip);
         }
     }
 }
