@@ -250,12 +250,11 @@ namespace TimeManagerEngine
         {
             AppTimer.I.gameTimeScale = 0;
 
-            string FilePath = "";
-            string jsonString = "";
+            string jsonString;
 
             // "D2" pads to two digits: level 7 reads "Levels/level_07.txt" and level 12 reads
             // "level_12.txt".
-            FilePath = System.IO.Path.Combine(Application.streamingAssetsPath, "Levels/level_" + Player.I.CurrentLevel.ToString("D2") + ".txt");
+            string FilePath = System.IO.Path.Combine(Application.streamingAssetsPath, "Levels/level_" + Player.I.CurrentLevel.ToString("D2") + ".txt");
 
             if ((Application.platform == RuntimePlatform.Android) || (Application.platform == RuntimePlatform.IPhonePlayer))
             {
@@ -341,10 +340,9 @@ namespace TimeManagerEngine
         /// </summary>
         string GetLevelJson(int levelID)
         {
-            string FilePath = "";
-            string jsonString = "";
+            string jsonString;
 
-            FilePath = System.IO.Path.Combine(Application.streamingAssetsPath, "Levels/level_" + levelID.ToString("D2") + ".txt");
+            string FilePath = System.IO.Path.Combine(Application.streamingAssetsPath, "Levels/level_" + levelID.ToString("D2") + ".txt");
 
             if ((Application.platform == RuntimePlatform.Android) || (Application.platform == RuntimePlatform.IPhonePlayer))
             {
@@ -395,9 +393,9 @@ namespace TimeManagerEngine
         /// </summary>
         public List<string> GetUniqPrefabNamesList(string json)
         {
-            LDLevel ddLevel = JsonUtility.FromJson<LDLevel>(json);
+            LDLevel level = JsonUtility.FromJson<LDLevel>(json);
 
-            return ObjectsManager.I.GetUniqPrefabList(ddLevel.objects);
+            return ObjectsManager.I.GetUniqPrefabList(level.objects);
         }
 
         /// <summary>

@@ -101,9 +101,7 @@ namespace TimeManagerEngine
 
             if (specialCharsStr.Contains(currChar))
             {
-                string text = inputText.text;
-                text = text.Remove(text.Length - 1);
-                nameInput.Text = text;
+                nameInput.Text = inputText.text.Remove(inputText.text.Length - 1);
             }
         }
 
